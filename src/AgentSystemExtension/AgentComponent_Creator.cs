@@ -4,11 +4,8 @@ using AgentAttributeInCSharp;
 using AgentSystem;
 using Autofac;
 using Autofac.Core.Resolving.Pipeline;
-using LabFramework;
 using QuariNex;
-using Tomato;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 namespace AgentSystemExtension
 {

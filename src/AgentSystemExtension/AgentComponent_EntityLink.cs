@@ -4,7 +4,6 @@ using ASETool;
 using AgentAttributeInCSharp;
 using AgentSystem;
 using Autofac;
-using Tomato;
 using UnityEngine;
 
 namespace AgentSystemExtension

@@ -4,8 +4,6 @@ using ASETool;
 using AgentAttributeInCSharp;
 using AgentSystem;
 using Autofac;
-using LabFramework;
-using Tomato;
 using UnityEngine;
 
 namespace AgentSystemExtension
