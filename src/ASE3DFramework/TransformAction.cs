@@ -175,8 +175,8 @@ namespace ASE3dFramework
         /// <summary>
         /// lastAngle is the angle already applied and angle the target. With tween, each frame
         /// rotates by the step since the last frame, so going from 30 to 90 turns 60 degrees in
-        /// total over 0.6 seconds. Without tween the full angle is applied at once and lastAngle is
-        /// ignored.
+        /// total over 0.6 seconds. Without tween the same turn, angle - lastAngle, is applied at
+        /// once.
         /// </summary>
         public void RotateChildAround(string path, Vector3 point, Vector3 axis, float lastAngle, float angle, bool tween, Action tweenCB = null)
         {
@@ -210,7 +210,7 @@ namespace ASE3dFramework
             }
             else
             {
-                trans.RotateAround(point, axis, angle);
+                trans.RotateAround(point, axis, angle - lastAngle);
             }
         }
 

@@ -54,15 +54,15 @@ namespace AgentSystemExtension
                 // and "cc".
                 case 3:
                     var charArray = color.ToCharArray();
-                    r = System.Convert.ToInt32(charArray[0] + "" + charArray[0], 16);
-                    g = System.Convert.ToInt32(charArray[1] + "" + charArray[1], 16);
-                    b = System.Convert.ToInt32(charArray[2] + "" + charArray[2], 16);
+                    r = System.Convert.ToInt32(charArray[0] + "" + charArray[0], 16) / 255f;
+                    g = System.Convert.ToInt32(charArray[1] + "" + charArray[1], 16) / 255f;
+                    b = System.Convert.ToInt32(charArray[2] + "" + charArray[2], 16) / 255f;
                     return new Color(r, g, b);
                 case 6:
                     var charArray1 = color.ToCharArray();
-                    r = System.Convert.ToInt32(charArray1[0] + "" + charArray1[1], 16);
-                    g = System.Convert.ToInt32(charArray1[2] + "" + charArray1[3], 16);
-                    b = System.Convert.ToInt32(charArray1[4] + "" + charArray1[5], 16);
+                    r = System.Convert.ToInt32(charArray1[0] + "" + charArray1[1], 16) / 255f;
+                    g = System.Convert.ToInt32(charArray1[2] + "" + charArray1[3], 16) / 255f;
+                    b = System.Convert.ToInt32(charArray1[4] + "" + charArray1[5], 16) / 255f;
                     return new Color(r, g, b);
                 // Any other length, including an empty string, returns a default Color.
                 default:
