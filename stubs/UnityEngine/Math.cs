@@ -114,9 +114,6 @@ namespace UnityEngine
         }
 
         private static float Degrees(float radians) => (radians / Rad % 360 + 360) % 360;
-
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
     }
 
     /// <summary>A colour with components from 0 to 1.</summary>
