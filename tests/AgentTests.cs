@@ -9,7 +9,7 @@ namespace Tests
         public void ModelFromResourceBindsTheAgentToItsClone()
         {
             var r = Lua(@"local called, a = false, CreateAgent()
-                local id = a.Creator.CreateModelByResID('Box', function() called = true end)
+                local id = a.Creator.CreateModelByResID('Box', function() called = a.Transform.Bind(a.id) end)
                 return id == a.id, called, a.Transform.Bind(id), CreateAgent().Creator.CreateEffectByResID('NoSuchPrefab', nil)");
             Assert.Equal(new object[] { true, true, true, 0L }, r);
             Assert.Same(GameObject.Find("Box(Clone)"), system.manager.GetAgentById(1).agentObj);

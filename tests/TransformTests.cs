@@ -9,8 +9,9 @@ namespace Tests
         [Fact]
         public void CallsBeforeBindGiveDefaults()
         {
-            var r = Lua("local t = CreateAgent().Transform return t.Bind(99), t.GetPosition(), t.GetRotation(), t.GetChildDirection('', 0)");
-            Assert.Equal(new object[] { false, Vector3.zero, new Quaternion(), Vector3.zero }, r);
+            var r = Lua(@"local t = CreateAgent().Transform return t.Bind(99), t.GetPosition(), t.GetRotation(), t.GetChildDirection('', 0),
+                t.TransformPoint('', 1, 2, 3), t.InverseTransformPoint('Arm', 1, 2, 3)");
+            Assert.Equal(new object[] { false, Vector3.zero, new Quaternion(), Vector3.zero, Vector3.zero, Vector3.zero }, r);
         }
 
         [Fact]
@@ -63,7 +64,7 @@ namespace Tests
                 a.Transform.Hide() local hidden = go.activeSelf
                 a.Transform.Show()
                 a.Transform.HideChild('Bulb') local childHidden = bulb.activeSelf
-                a.Transform.ShowChild('Bulb')
+                a.Transform.ShowChild('Bulb') a.Transform.ShowChild('Nowhere') a.Transform.HideChild('Nowhere')
                 return hidden, go.activeSelf, childHidden, bulb.activeSelf");
             Assert.Equal(new object[] { false, true, false, true }, r);
         }

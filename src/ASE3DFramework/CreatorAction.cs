@@ -110,10 +110,15 @@ namespace ASE3dFramework
         private ulong CreateEntityByResID(string resID,EVLGOType type,Action callback, Agent agent)
         {
             if (agent == null) return 0;
-            var go = CreateByResourceID(resID, callback,type);
+            // The callback runs once the agent holds the clone, so it can bind to it.
+            var go = CreateByResourceID(resID, null,type);
             if (go != null)
             {
                 agent.agentObj = go;
+                if (callback != null)
+                {
+                    callback();
+                }
                 return agent.id;
             }
             return 0;

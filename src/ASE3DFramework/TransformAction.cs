@@ -236,8 +236,13 @@ namespace ASE3dFramework
                 Debug.Log("ChildrenTransformAction ShowChild 路径异常");
                 return;
             }
-            // A path that finds no child throws here, unlike the getters that check for null.
-            GO.transform.FindChild(path).gameObject.SetActive(true);
+            var trans = GO.transform.FindChild(path);
+            if (trans == null)
+            {
+                Debug.Log("ChildrenTransformAction ShowChild Transform异常");
+                return;
+            }
+            trans.gameObject.SetActive(true);
         }
 
         public void Hide()
@@ -262,7 +267,13 @@ namespace ASE3dFramework
                 Debug.Log("ChildrenTransformAction HideChild 路径异常");
                 return;
             }
-            GO.transform.FindChild(path).gameObject.SetActive(false);
+            var trans = GO.transform.FindChild(path);
+            if (trans == null)
+            {
+                Debug.Log("ChildrenTransformAction HideChild Transform异常");
+                return;
+            }
+            trans.gameObject.SetActive(false);
         }
 
         public void Enable(bool bl)
@@ -550,6 +561,11 @@ namespace ASE3dFramework
         /// </summary>
         public Vector3 TransformPoint(string childPath, float x, float y, float z)
         {
+            if (GO == null)
+            {
+                Debug.Log("模型异常");
+                return Vector3.zero;
+            }
             if (string.IsNullOrEmpty(childPath))
             {
                 return GO.transform.TransformPoint(x, y, z);
@@ -564,6 +580,11 @@ namespace ASE3dFramework
 
         public Vector3 InverseTransformPoint(string childPath, float x, float y, float z)
         {
+            if (GO == null)
+            {
+                Debug.Log("模型异常");
+                return Vector3.zero;
+            }
             if (string.IsNullOrEmpty(childPath))
             {
                 return GO.transform.InverseTransformPoint(x, y, z);
