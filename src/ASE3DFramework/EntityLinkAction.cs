@@ -22,9 +22,7 @@ namespace ASE3DFramework
             var agent2 = AgentSystem.AgentSystem.singleton.manager.GetAgentById(entity2);
             if (agent1 != null && agent2 != null)
             {
-                // The shared link manager is cast to its GameObject form so agent objects can be
-                // passed directly.
-                return ((SimpleEntityLinkMgr<GameObject>)VLabEntityLinkMgr.instance).AddEntityLink(agent1.agentObj, agent2.agentObj);
+                return VLabEntityLinkMgr.instance.AddEntityLink(agent1.agentObj, agent2.agentObj);
             }
             return false;
         }
@@ -34,7 +32,7 @@ namespace ASE3DFramework
             var agent2 = AgentSystem.AgentSystem.singleton.manager.GetAgentById(entity2);
             if (agent1 != null && agent2 != null)
             {
-                return ((SimpleEntityLinkMgr<GameObject>)VLabEntityLinkMgr.instance).RemoveEntityLink(agent1.agentObj, agent2.agentObj);
+                return VLabEntityLinkMgr.instance.RemoveEntityLink(agent1.agentObj, agent2.agentObj);
             }
             return false;
         }
