@@ -48,8 +48,8 @@ namespace QuariNex
             var instanceName = instancIndex.ToString();
             // The instance is kept as a global so the script side can reach it by name. Dispose
             // clears the same name.
-            _lua.DoString(" luaObj" + instanceName + "= winClass:New()");
-            var t = _lua.GetTable("luaObj" + instanceName);
+            _lua.DoString(" " + luaObjStr + instanceName + "= winClass:New()");
+            var t = _lua.GetTable(luaObjStr + instanceName);
             _luaInstance.index = instanceName;
             _luaInstance.tbInstance = t;
             instancIndex++;
@@ -57,14 +57,13 @@ namespace QuariNex
             // it.
             UIPackage.AddPackage(t["mPackagePath"].ToString());
 
-            _ = (LuaTable) ((LuaTable) _lua["_G"])[luaObjStr + _luaInstance.index];
             return _luaInstance;
         }
 
         public void InitWidget(LuaTable luaObj, WindowBase<GComponent> winbase)
         {
-            // Every hook lookup returns quietly when the script does not define the function, so
-            // script classes may leave out any hook.
+            // Every UICreate lookup returns quietly when the script does not define the function, so
+            // script classes may leave out any UICreate.
             var UICreate = luaObj["InitWidget"] as LuaFunction;
             if (UICreate == null)
             {
