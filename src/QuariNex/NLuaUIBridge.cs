@@ -62,10 +62,10 @@ namespace QuariNex
 
         public void InitWidget(LuaTable luaObj, WindowBase<GComponent> winbase)
         {
-            // Every UICreate lookup returns quietly when the script does not define the function, so
-            // script classes may leave out any UICreate.
-            var UICreate = luaObj["InitWidget"] as LuaFunction;
-            if (UICreate == null)
+            // Every hook lookup returns quietly when the script does not define the function, so
+            // script classes may leave out any hook.
+            var hook = luaObj["InitWidget"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
@@ -75,79 +75,79 @@ namespace QuariNex
             if (winbase.Is3DUI())
             {
                 var win = (Window3DBaseLua) winbase;
-                UICreate.Call(luaObj, win);
+                hook.Call(luaObj, win);
             }
             else
             {
                 var win = (WindowBaseLua) winbase;
-                UICreate.Call(luaObj, win);
+                hook.Call(luaObj, win);
             }
         }
 
         public void RealseWidget(LuaTable luaObj)
         {
-            var UICreate = luaObj["RealseWidget"] as LuaFunction;
-            if (UICreate == null)
+            var hook = luaObj["RealseWidget"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
 
-            UICreate.Call(luaObj);
+            hook.Call(luaObj);
         }
 
         public void OnShow(LuaTable luaObj)
         {
-            var UICreate = luaObj["OnShow"] as LuaFunction;
-            if (UICreate == null)
+            var hook = luaObj["OnShow"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
 
-            UICreate.Call(luaObj);
+            hook.Call(luaObj);
         }
 
         public void OnUpdate(LuaTable luaObj, float time)
         {
-            var UICreate = luaObj["OnUpdate"] as LuaFunction;
-            if (UICreate == null)
+            var hook = luaObj["OnUpdate"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
 
-            UICreate.Call(luaObj, time);
+            hook.Call(luaObj, time);
         }
 
         public void OnHide(LuaTable luaObj)
         {
-            var UICreate = luaObj["OnHide"] as LuaFunction;
-            if (UICreate == null)
+            var hook = luaObj["OnHide"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
 
-            UICreate.Call(luaObj);
+            hook.Call(luaObj);
         }
 
         public void OnEnable(LuaTable luaObj)
         {
-            var UICreate = luaObj["OnEnable"] as LuaFunction;
-            if (UICreate == null)
+            var hook = luaObj["OnEnable"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
 
-            UICreate.Call(luaObj);
+            hook.Call(luaObj);
         }
 
         public void OnDisable(LuaTable luaObj)
         {
-            var UICreate = luaObj["OnDisable"] as LuaFunction;
-            if (UICreate == null)
+            var hook = luaObj["OnDisable"] as LuaFunction;
+            if (hook == null)
             {
                 return;
             }
 
-            UICreate.Call(luaObj);
+            hook.Call(luaObj);
         }
 
         public void Dispose(LuaInstance instance)
